@@ -813,7 +813,7 @@ public class MainMenue : MonoBehaviour {
                     Count += 1;
                     PlayerPrefs.SetInt("CountUnityVideo", Count);
                     AdsManager.Instance.ShowUnityAdd();
-                    PlayerPrefs.SetInt("PlayerCoins" , Coins + 50);
+                    Coins += 50; CoinsTextFunc();
                 }
                 else
                 {
