@@ -156,6 +156,7 @@ public class TimeScript : MonoBehaviour
         // initailtime is the fallback. Only levels 1 to 17 get their own value from timeByLevel.
         totalTime = initailtime;
         timeByLevel();
+        initailtime = totalTime;                        // TimePlayed counts from the level's own time
     }
 
     /// <summary>
