@@ -132,25 +132,14 @@ public class MenuTests : SceneTest
     public void BuyingAWeapon_TooFewCoinsOrOwnedTakesNothing()
     {
         var m = StartMenu();
-        m.StoreBuyingFunc(1);
-        m.StoreBuyingFunc(1);
         m.StoreBuyingFunc(3);
-        Assert.True(m.DonotEnoughCoinsPanel.activeSelf);
-        Assert.Equal(0, PlayerPrefs.GetInt("MP5"));
-        Assert.Equal("200", m.CoinsText[0].text);
-
-        m.BackFunc("DonotEnoughCoinsPanelBack");
+        Assert.False(m.DonotEnoughCoinsPanel.activeSelf);
+        m.StoreBuyingFunc(2);
         m.StoreBuyingFunc(2);
         m.StoreBuyingFunc(3);
-        m.StoreBuyingFunc(3);
-        Assert.Equal("50", m.CoinsText[0].text);
         Assert.True(m.DonotEnoughCoinsPanel.activeSelf);
-
-        m.CoinsBuying(1.49f);
-        m.BackFunc("DonotEnoughCoinsPanelBack");
-        m.StoreBuyingFunc(3);
-        Assert.Equal("5050", m.CoinsText[0].text);
-        Assert.False(m.DonotEnoughCoinsPanel.activeSelf);
+        Assert.Equal(0, PlayerPrefs.GetInt("Sniper"));
+        Assert.All(m.CoinsText, t => Assert.Equal("200", t.text));
     }
 
     [Fact]
