@@ -42,7 +42,7 @@ public static class Program
         switch (w[0])
         {
             case "wait":
-                for (int i = (int)Math.Round(float.Parse(w[1], Inv) / Step); i > 0; i--) Host.Frame(Step);
+                Wait(float.Parse(w[1], Inv));
                 return;
             case "key":
                 Host.Frame(Step, Enum.Parse<KeyCode>(w[1]));
@@ -73,6 +73,12 @@ public static class Program
                 break;
         }
         Host.Frame(Step);
+    }
+
+    /// <summary>Runs frames for that many seconds.</summary>
+    public static void Wait(float seconds)
+    {
+        for (int i = (int)Math.Round(seconds / Step); i > 0; i--) Host.Frame(Step);
     }
 
     /// <summary>Prints each active object with its active children, then the stand-ins' events; true on quit.</summary>

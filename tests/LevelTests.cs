@@ -21,18 +21,18 @@ public class LevelTests : SceneTest
     {
         var t = StartLevel(2).GetComponent<TimeScript>();
         Assert.Equal("1:30", Shown("Timer"));
-        Frames(30);
+        Program.Wait(30);
         Assert.Equal("1:00", Shown("Timer"));
         Assert.Equal(new[] { "0:30", "0:30", "0:30" }, System.Array.ConvertAll(t.ShowTime, s => s.text));
         Assert.Equal("0", t.Killed[2].text);
         Assert.Equal("0", t.CoinsText[1].text);
         Assert.Null(GameObject.Find("Lose screen"));
 
-        Frames(61);
+        Program.Wait(61);
         Assert.NotNull(GameObject.Find("Lose screen"));
         Assert.Equal(0, Time.timeScale);
         Assert.Equal("1:30", t.ShowTime[0].text);
-        Frames(1);
+        Program.Wait(1);
         Assert.Equal("0:00", Shown("Timer"));
         Assert.Equal(0, t.totalTime);
     }
@@ -51,12 +51,12 @@ public class LevelTests : SceneTest
     {
         StartLevel(1);
         Time.timeScale = 0;
-        Frames(10);
+        Program.Wait(10);
         Assert.NotNull(GameObject.Find("Decal"));
         Time.timeScale = 1;
-        Frames(4.9f);
+        Program.Wait(4.9f);
         Assert.NotNull(GameObject.Find("Decal"));
-        Frames(0.2f);
+        Program.Wait(0.2f);
         Assert.Null(GameObject.Find("Decal"));
     }
 
@@ -67,7 +67,7 @@ public class LevelTests : SceneTest
         var weapon = m.WeaponsArray[0].transform;
         weapon.Rotate(new Vector3(30, 0, 0), Space.Self);
         m.StorePanelFunc(1);
-        Frames(1);
+        Program.Wait(1);
         var e = weapon.eulerAngles;
         Assert.Equal(30, e.x, 2);
         Assert.Equal(340, e.y, 2);
@@ -79,9 +79,9 @@ public class LevelTests : SceneTest
     {
         StartLevel(1);
         var cloud = GameObject.Find("Cloud").transform;
-        Frames(1);
+        Program.Wait(1);
         Assert.Equal(2.4f + 2.4f * Program.Step, cloud.position.x, 3);
-        Frames(10);
+        Program.Wait(10);
         Assert.Equal(GameObject.Find("Cloud target").transform.position, cloud.position);
     }
 
@@ -104,7 +104,7 @@ public class LevelTests : SceneTest
         StartLevel(1);
         var deer = GameObject.Find("Deer");
         var walk = deer.GetComponent<navMove>();
-        Frames(1);
+        Program.Wait(1);
         Assert.Equal(0, deer.GetComponent<Animator>().GetInteger("Response"));
         Assert.False(walk.moveToPath);
 
@@ -126,7 +126,7 @@ public class LevelTests : SceneTest
         Host.Frame(Program.Step);
         Assert.Equal(4, deer.GetComponent<NavMeshAgent>().speed);
         deer.GetComponent<NavMeshAgent>().speed = 1;
-        Frames(1);
+        Program.Wait(1);
         Assert.Equal(1, deer.GetComponent<NavMeshAgent>().speed);
     }
 }

@@ -184,10 +184,10 @@ public class MenuTests : SceneTest
         m.PlayFunc("LevelManagerPanelPlay");
         Assert.Equal("LoadingPanel", Panels());
         Assert.Contains("ad shown: interstitial", Host.Events);
-        Frames(0.06f);
+        Program.Wait(0.06f);
         Assert.Equal("67 %", m.LoadingText.text);
         Assert.Equal(2f / 3, m.Sliderbar.value, 3);
-        Frames(0.04f);
+        Program.Wait(0.04f);
         Assert.Null(GameObject.Find("MainMenue"));
         Assert.NotNull(GameObject.Find("FPS Player"));
         Assert.Equal("1:30", GameObject.Find("Timer").GetComponent<UnityEngine.UI.Text>().text);
@@ -278,7 +278,7 @@ public class MenuTests : SceneTest
         Assert.Equal("350", m.CoinsText[0].text);
         Assert.Equal(900, PlayerPrefs.GetFloat("DelayTime"));
 
-        Frames(60);
+        Program.Wait(60);
         m.ShowUnityVideoAsRewarded();
         Assert.True(m.NetworkError.activeSelf);
         Assert.Equal(0, PlayerPrefs.GetInt("CountUnityVideo"));
@@ -286,7 +286,7 @@ public class MenuTests : SceneTest
         m.OkNetworkErroFunc();
         Assert.False(m.NetworkError.activeSelf);
 
-        Frames(841);
+        Program.Wait(841);
         m.ShowUnityVideoAsRewarded();
         Assert.Equal("400", m.CoinsText[0].text);
     }

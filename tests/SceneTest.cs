@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -28,11 +27,6 @@ public abstract class SceneTest
         Host.Load(0);
         Host.Frame(Program.Step);
         return GameObject.Find("MainMenue").GetComponent<MainMenue>();
-    }
-
-    protected static void Frames(float seconds)
-    {
-        for (int i = (int)Math.Round(seconds / Program.Step); i > 0; i--) Host.Frame(Program.Step);
     }
 
     /// <summary>The panels on screen, as the player sees them.</summary>
