@@ -91,8 +91,8 @@ public class MainMenue : MonoBehaviour {
         if (PlayerPrefs.GetFloat("GameSensitivityFinal") <= 3)       {  PlayerPrefs.SetFloat("GameSensitivityFinal", 4); }      
         Time.timeScale = 1;
 
-        PlayerPrefs.SetFloat("MusicValue", 1);
-        PlayerPrefs.SetFloat("SoundValue", 1);
+        PlayerPrefs.SetFloat("MusicValue", PlayerPrefs.GetFloat("MusicValue", 1));
+        PlayerPrefs.SetFloat("SoundValue", PlayerPrefs.GetFloat("SoundValue", 1));
 
 
         DefaulPlayerWeapon();
@@ -614,7 +614,7 @@ public class MainMenue : MonoBehaviour {
         PlayerPrefs.SetInt("Frag Grenade", 0);
         PlayerPrefs.SetString("CurrentWeapon", "M1911");
         PlayerPrefs.SetInt("PlaymodeStore", 0);
-        PlayerPrefs.SetInt("PlayerCoins",Coins);
+        Coins = 200; CoinsTextFunc();
        
         PlayerPrefs.SetInt("LevelCompletes" , 0);
         PlayerPrefs.SetInt("AdsRemove", 0);

@@ -31,7 +31,7 @@ public class TimeScript : MonoBehaviour
     public void Execution()
     {
         totalTime = totalTime - Time.deltaTime;
-        UpdateLevelTimer(totalTime);
+        UpdateLevelTimer(Mathf.Max(totalTime, 0.0f));
 
         TimePlayed = initailtime - totalTime;
 
@@ -51,7 +51,7 @@ public class TimeScript : MonoBehaviour
             ShowFinalTimerAfterWin(TimePlayed);
             CoinsText[1].text = GameObject.Find("FPS Player").GetComponent<FPSPlayer>().PlayerCoins.ToString();
         }
-        // The clamp keeps the timer at 0:00. Update keeps subtracting, so this branch and
+        // The clamp keeps totalTime at 0. Update keeps subtracting, so this branch and
         // GameOverFunc run again on every later frame.
         if (totalTime <= 0.0f)
         {

@@ -247,6 +247,7 @@ namespace UnityEngine
         public static float Clamp01(float value) => Math.Clamp(value, 0, 1);
         public static int RoundToInt(float f) => (int)Math.Round(f);
         public static int FloorToInt(float f) => (int)Math.Floor(f);
+        public static float Max(float a, float b) => Math.Max(a, b);
     }
 
     public static class Random

@@ -38,12 +38,15 @@ public class LevelTests : SceneTest
     }
 
     [Fact]
-    public void LevelTimer_OtherLevelsKeepInitailtimeAndSecondsCarry()
+    public void LevelTimer_OtherLevelsKeepInitailtimeSecondsCarryAndZeroIsFloor()
     {
         var t = StartLevel(0).GetComponent<TimeScript>();
         Assert.Equal("3:20", Shown("Timer"));
         t.UpdateLevelTimer(119.6f);
         Assert.Equal("2:00", Shown("Timer"));
+        t.totalTime = 0.01f;
+        Host.Frame(Program.Step);
+        Assert.Equal("0:00", Shown("Timer"));
     }
 
     [Fact]

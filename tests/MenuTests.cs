@@ -225,6 +225,11 @@ public class MenuTests : SceneTest
         Assert.Equal(7, PlayerPrefs.GetFloat("GameSensitivityFinal"));
         Assert.Equal(0, PlayerPrefs.GetInt("AutomaticFiringbool", 1));
 
+        m = StartMenu();
+        m.SettingPanelFunc();
+        Assert.Equal(0.3f, m.MusicSlider.value);
+        Assert.Equal(0.6f, m.SoundMusicAudioSource[1].volume);
+
         m.DefaultSliderValues();
         Host.Frame(Program.Step);
         Assert.Equal(1, PlayerPrefs.GetFloat("MusicValue"));
@@ -335,6 +340,8 @@ public class MenuTests : SceneTest
         m.CoinsBuying(1.98f);
         m.MusicSlider.value = 0.2f;
         m.ResetFunc();
+        Assert.Equal("200", m.CoinsText[0].text);
+        Assert.Equal(200, PlayerPrefs.GetInt("PlayerCoins"));
         Assert.Equal(0, PlayerPrefs.GetInt("Shotgun"));
         Assert.Equal("M1911", PlayerPrefs.GetString("CurrentWeapon"));
         Assert.Equal(0, PlayerPrefs.GetInt("LevelCompletes"));
