@@ -653,15 +653,11 @@ public class MainMenue : MonoBehaviour {
         SoundMusicAudioSource[1].PlayOneShot(SoundMusicAudioClip[1]);
         foreach (GameObject e in EquipeButtons)
         { 
-            Color t =  e.GetComponent<Button>().image.color;
-            t = new Color(255, 255, 255);
-            e.GetComponent<Button>().image.color = t;
+            e.GetComponent<Button>().image.color = new Color(255, 255, 255);
         }
         
        
-        Color ti = EquipeButtons[Index].GetComponent<Button>().image.color;
-        ti = new Color(0, 255, 0);
-        EquipeButtons[Index].GetComponent<Button>().image.color = ti;
+        EquipeButtons[Index].GetComponent<Button>().image.color = new Color(0, 255, 0);
 
 
         PlayerPrefs.SetString("CurrentWeapon", AllWeapons[Index].gameObject.name);
